@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class Egg : BakeryItems
+{
+    [Header("Manager")]
+    public EggManager eggManager;
+
+    [Header("Other Varibales")]
+    public bool isBoiledEgg;
+    public int containerPlaceNumber;
+    public override void OnPointerDown(PointerEventData eventData)
+    {
+        if (isMovalbe)
+        {
+            SoundManager.instance.itemPickSound(1f);
+            if (stoveOccupied != null && !isBoiledEgg)
+            {
+                stoveOccupied.GetComponent<Animation>().Stop();
+            }
+            gameObject.transform.GetComponent<Image>().sprite = dragImage;
+            gameObject.transform.GetComponent<Image>().preserveAspect = true;
+            transform.SetParent(newParent.transform);
+        }
+    }
+    public override void OnDrag(PointerEventData eventData)
+    {
+        if (isMovalbe)
+        {
+            var touchPos = Input.mousePosition;
+            touchPos.y += 20;
+            touchPos.z += 100;
+            transform.position = camera.ScreenToWorldPoint(touchPos);
+        }
+
+    }
+    public override void OnPointerUp(PointerEventData eventData)
+    {
+        if (isMovalbe)
+        {
+            tableManager.itemDroped(gameObject);
+        }
+    }
+    public override void placeOnOriginalPosition()
+    {
+        LeanTween.move(gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() =>
+        {
+           eggManager.checkIfEggsFinished();
+            transform.SetParent(oldParent.transform);
+            gameObject.transform.GetComponent<Image>().sprite = dragEndImage;
+            gameObject.transform.GetComponent<Image>().preserveAspect = false;
+            transform.SetSiblingIndex(siblingNumber);
+            if (!isUsed)
+           {
+               SoundManager.instance.wrongMoveSound(1f);
+            }
+            isUsed = false;
+        });
+
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using LitJson;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+
+/// <summary>
+/// product inherits from GrillItem and uses is parents properties
+/// </summary>
+public class Sausages : GrillItems
+{
+   
+
+}
