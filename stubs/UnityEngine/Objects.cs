@@ -221,7 +221,8 @@ namespace UnityEngine
         internal void Call(string method, params object[] args)
         {
             var m = Engine.FindMethod(GetType(), method);
-            if (m != null) m.Invoke(this, m.GetParameters().Length == 0 ? null : args);
+            try { if (m != null) m.Invoke(this, m.GetParameters().Length == 0 ? null : args); }
+            catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
         }
     }
 
