@@ -95,7 +95,7 @@ public static class LeanTween
             }
         }
         foreach (var d in finished)
-            if (d.onComplete != null) d.onComplete();
+            if (d.onComplete != null) Engine.Guard(d.onComplete);
     }
 
     internal static void Reset()

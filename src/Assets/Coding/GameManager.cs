@@ -78,6 +78,8 @@ public class GameManager : MonoBehaviour {
       uiManager.startClock(totalLevelTime);
       uiManager.setTotalCustomers (totalCustomersOfLevel);
       unlockingItemManager.thingAvailableOfLevel (unlockItemIdexNumbers);
+      coffeeManager.startPouringCoffee ();
+      juicerManager.startPouringJuice ();
       StartCoroutine (sendCustomers (3,0));
 
       if (totalCustomersOfLevel > 1) {

@@ -35,10 +35,12 @@ public class GameComplete : MonoBehaviour {
 
     void Start()
     {
+        ConsoliAds.onRewardedVideoAdCompletedEvent += giveRewardOnVideo;
     }
 
     void OnDestroy()
     {
+        ConsoliAds.onRewardedVideoAdCompletedEvent -= giveRewardOnVideo;
     }
 
     //----------------Level Completed-------------
@@ -225,6 +227,7 @@ public class GameComplete : MonoBehaviour {
     {
         GameConstants.checkForWatchVideo = "GameComplete";
         SoundManager.instance.buttonSound(1);
+        ConsoliGSSUtills.showRewardedVideo();
     }
 
     //-------Skip button for next Level---------

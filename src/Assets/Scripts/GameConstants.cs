@@ -9,6 +9,11 @@ public class GameConstants
     public static float timeOffillingDrinks = 5;
     public static float orderBoxAnimationTime = 0.3f;
     public static float thinkingTimeOfCustomer = 2; 
+    public static float Volume = 1;
+    public static float smokeAlpha = 0.2f;
+    public static int ItemPlacementYPositionWhenDragging = 20;
+    public static int ItemPlacementZPositionWhenDragging = 100;
+    public static float AnimationTimeOfObjectSlow = 0.3f;
     
     //This is number of iterations in every few seconds for updating levelStars and becomeBusy boolean of customer
     public static int timeForUpdateThings = 2;
@@ -40,6 +45,7 @@ public class GameConstants
     public static readonly string envoinmentEffectNumber = "EnvoinmentEffectNumber";
 
     public static string checkForWatchVideo;
+    public static readonly string checkForShop = "Shop";
 
     //In App Purchase
     public static readonly string unlockEverythingKey = "com.melrovik.breakfast.maker.island.cooking.story.unlockeverything";

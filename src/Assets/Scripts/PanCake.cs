@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using LitJson;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 /// <summary>
 /// PanCake you get when breaking a egg and inserting its amlate into a bread piece and putting the bread on grill.

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using LitJson;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 public class RedBeans : BakeryItems
 {

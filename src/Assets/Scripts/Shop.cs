@@ -75,7 +75,7 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
         SoundManager.instance.buttonSound(GameConstants.Volume);
 
         //log event
-        ConsoliPELDERIXUtills.logScreen("Unlock Everything button Clicked");
+        ConsoliGSSUtills.logScreen("Unlock Everything button Clicked");
 
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.unlockEverythingKey, this);
     }
@@ -88,7 +88,7 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
         SoundManager.instance.buttonSound(GameConstants.Volume);
 
         //log event
-        ConsoliPELDERIXUtills.logScreen("Remove Ads button Clicked");
+        ConsoliGSSUtills.logScreen("Remove Ads button Clicked");
 
         PELDERIXInAppPurchases.PurchaseItem(GameConstants.removeAdsKey, this);
     }
@@ -101,13 +101,13 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
         GameConstants.checkForWatchVideo = GameConstants.checkForShop;
         SoundManager.instance.buttonSound(GameConstants.Volume);
         //log event
-        ConsoliPELDERIXUtills.logScreen("Watch Video button Clicked");
+        ConsoliGSSUtills.logScreen("Watch Video button Clicked");
 
         Debug.Log("Reward Given after watch Video");
 
       
 
-        ConsoliPELDERIXUtills.showRewardedVideo();
+        ConsoliGSSUtills.showRewardedVideo();
         
 
       
@@ -180,7 +180,7 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
             PlayerPrefs.SetInt(GameConstants.isunlockAll, 1);
 
             //log event
-            ConsoliPELDERIXUtills.logScreen("Everything Unlocked");
+            ConsoliGSSUtills.logScreen("Everything Unlocked");
 
             // when player has purchased the product then disable its button and product it self and color product darker
             unlockEverythingButton.GetComponent<Image>().color = UnityEngine.Color.gray;
@@ -201,8 +201,8 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
             removeAdsButton.GetComponent<Image>().color = UnityEngine.Color.gray;
             removeAdsButton.GetComponent<Button>().enabled = false;
             //log event
-            ConsoliPELDERIXUtills.logScreen("Ads Removed");
-            ConsoliPELDERIXUtills.removeAds();
+            ConsoliGSSUtills.logScreen("Ads Removed");
+            ConsoliGSSUtills.removeAds();
         }
     }
 
@@ -214,7 +214,7 @@ public class Shop : MonoBehaviour, IGSSInAppPurchases
 
     public void clickOnRestore()
     {
-        ConsoliPELDERIXUtills.logScreen("Click On Restore Button");
+        ConsoliGSSUtills.logScreen("Click On Restore Button");
         PELDERIXInAppPurchases.restorePurchases(this);
     }
 

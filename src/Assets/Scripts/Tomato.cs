@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using LitJson;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 /// <summary>
 /// products that have to be cooked are inherits from FryItems and uses its properties
