@@ -326,6 +326,7 @@ public class GameManager : MonoBehaviour {
     yield return new WaitForSeconds (time);
 
     uiManager.updateCustomerCounter();
+    customerCounter++;
     // Tutorial Check
     if(levelNumber == 1) {
        
@@ -371,7 +372,6 @@ public class GameManager : MonoBehaviour {
           Tutorial.instance.draggingHand (tutrialObjects[9],tutrialObjects[10]);
         } 
     }   
-      customerCounter++;
   }
 
   IEnumerator playAnimationOfAdButton() {
