@@ -105,11 +105,12 @@ public static class KitchenScene
             cu.thinking = new[] { Txt("Thinking" + n + "A", c, "", -20, 180), Txt("Thinking" + n + "B", c, "", 20, 180) };
             foreach (Text t in cu.thinking) t.gameObject.SetActive(false);
 
-            GameObject coins = cu.coins = Img("Coins" + n, c, 0, -130, "CoinsBag").gameObject;
+            GameObject coins = cu.coins = Obj("Coins" + n, c, 0, -130); // nothing drawn but the pile: a pirate takes it
             CoinsAnimation ca = coinsManager.coinsAnimation[i] = coins.AddComponent<CoinsAnimation>();
             ca.coinsAnimationManager = coinsManager;
             ca.customerNumber = i;
-            ca.waitTime = 2; // the coins wait for the customer to have left (timeToLeave + 0.1 s) before the next one comes
+            ca.waitTime = 1.9f; // the coins wait for the customer to have left (timeToLeave + 0.1 s) before the next one comes,
+                                // and are counted before GameManager's end-of-level check 2 s after the tap
             ca.coins = Img("Coins" + n + "Pile", coins, 0, 0, "CoinsPile").gameObject;
             ca.coinAnimation = Anim(coins, "CoinsThrown");
             ca.coinsAnimation = coinsBarAnimation;
@@ -425,8 +426,7 @@ public static class KitchenScene
             l.objectNecessaryForRunScript = needed;
             l.particles = sparkles;
             l.itemOfPrice = price;
-            l.isUnlockAutometically = price == 0;
-            b.gameObject.SetActive(false);
+            l.isUnlockAutometically = price == 0; // the lock stays up (a tap does nothing) until a level makes the item available
             return b.gameObject;
         }
         unlocks.objectsToUnlock = new[] {

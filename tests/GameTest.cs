@@ -33,5 +33,18 @@ public abstract class GameTest : System.IDisposable
 
     protected static void Drag(string name, string target) { Assert.True(Engine.Drag(Find(name), Find(target)), "not hit: " + name); Engine.Frame(); }
 
+    // As a player starts level n: the menu, its Play button, level n on the map (the levels before it completed),
+    // then Play on the kitchen's target screen.
+    protected static void StartLevel(int n)
+    {
+        for (int i = 1; i <= n; i++) PlayerPrefs.SetInt(GameConstants.levelNumber + i, 1);
+        Load(0);
+        Engine.Wait(3);
+        Tap("PlayButton");
+        Tap("Level" + n);
+        Engine.Wait(1);
+        Tap("PlayButton");
+    }
+
     protected static void Load(int scene) { UnityEngine.SceneManagement.SceneManager.LoadScene(scene); Engine.Frame(); }
 }

@@ -268,6 +268,7 @@ public class GameComplete : MonoBehaviour {
                 PlayerPrefs.SetInt(GameConstants.levelNumber + (gameManager.levelNumber + 1), 1);
                 PlayerPrefs.SetInt(GameConstants.scrolValueConstant, gameManager.levelNumber + 1);
                 PlayerPrefs.SetInt(GameConstants.shouldLevelScreenActive, 1);
+                Time.timeScale = 1;
                 SceneManager.LoadScene(0);
             }
         }
