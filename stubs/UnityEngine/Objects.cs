@@ -112,7 +112,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
 
         public GameObject(string name) : this(name, true) { }
-        public GameObject() : this("New Game Object", true) { }
 
         internal GameObject(string name, bool root)
         {
@@ -146,8 +145,6 @@ namespace UnityEngine
             foreach (var c in components) if (c is T t) return t;
             return default(T);
         }
-
-        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public static GameObject Find(string path)
         {
@@ -211,13 +208,6 @@ namespace UnityEngine
             if (co != null) co.done = true;
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (var co in Engine.coroutines) if (co.owner == this) co.done = true;
-        }
-
-        public static void print(object message) { Debug.Log(message); }
-
         internal void Call(string method, params object[] args)
         {
             var m = Engine.FindMethod(GetType(), method);
@@ -266,8 +256,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
-
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
