@@ -121,7 +121,7 @@ public class EggBoiler : Stove, IPointerClickHandler
             {
                 SoundManager.instance.characterPopSound(0.5f);
                 yield return new WaitForSeconds(Random.Range(0.1f,0.3f));
-                isPositionsFreeInBoiler[i] = true;
+                isPositionsFreeInBoiler[parentForEggs.childCount - 1] = true;
                 parentForEggs.GetChild(parentForEggs.childCount -1).GetComponent<Image>().raycastTarget = true;
                 parentForEggs.GetChild(parentForEggs.childCount - 1).GetComponent<Egg>().name = "EGG";
                 stoveManager.placeEggInContainer(parentForEggs.GetChild(parentForEggs.childCount - 1).gameObject, containerPlaceNumber);
