@@ -81,6 +81,8 @@ public static class Program
         if (!go.activeInHierarchy) return;
         Text text = go.GetComponent<Text>();
         Image image = go.GetComponent<Image>();
+        if (text != null && !text.enabled) text = null; // a disabled graphic is not drawn
+        if (image != null && !image.enabled) image = null;
         if (text != null || image != null)
         {
             string what = text != null ? "\"" + text.text + "\"" : image.sprite != null ? image.sprite.name : "";

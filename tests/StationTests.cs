@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,20 +32,13 @@ public class StationTests : GameTest
         Engine.Wait(1);
     }
 
-    static GameObject EggInContainer()
+    // The eggs under an object (the container, or BoilerEggs: those in the boiler).
+    static List<GameObject> Eggs(string name)
     {
-        Transform container = Find("EggContainer").transform;
-        for (int i = 0; i < container.childCount; i++)
-            if (container.GetChild(i).GetComponent<Egg>() != null) return container.GetChild(i).gameObject;
-        return null;
-    }
-
-    static int EggsIn(string name)
-    {
-        int count = 0;
+        var eggs = new List<GameObject>();
         Transform t = Find(name).transform;
-        for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).GetComponent<Egg>() != null) count++;
-        return count;
+        for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).GetComponent<Egg>() != null) eggs.Add(t.GetChild(i).gameObject);
+        return eggs;
     }
 
     [Fact]
@@ -105,16 +99,16 @@ public class StationTests : GameTest
         Assert.Equal("LidClosed", Sprite("BoilerLid"));
         Engine.Wait(6);
         Assert.Equal("LidOpen", Sprite("BoilerLid"));
-        Assert.Equal(2, EggsIn("EggContainer"));
-        Assert.Equal(0, EggsIn("BoilerEggs"));
+        Assert.Equal(2, Eggs("EggContainer").Count);
+        Assert.Empty(Eggs("BoilerEggs"));
         Engine.Wait(5);
         Assert.Equal(new[] { "EGG" }, Customer(1).itemNames);
-        GameObject egg = EggInContainer();
+        GameObject egg = Eggs("EggContainer")[0];
         int place = egg.GetComponent<Egg>().containerPlaceNumber;
         Assert.True(Engine.Drag(egg, Find("Customer1")));
         Engine.Frame();
         Assert.False(Find("Order1Item1").activeSelf);
-        Assert.Equal(1, EggsIn("EggContainer"));
+        Assert.Single(Eggs("EggContainer"));
         Assert.True(Get<EggContainer>("EggContainer").isPoistionFree[place]);
     }
 
@@ -248,33 +242,32 @@ public class StationTests : GameTest
         Drag("Egg3", "Boiler");
         Assert.True(Find("Egg3").activeSelf);
         Engine.Wait(6);
-        Assert.Equal(2, EggsIn("EggContainer"));
+        Assert.Equal(2, Eggs("EggContainer").Count);
         Drag("Egg3", "Boiler"); // the tray is empty: it fills again on its clock
         Engine.Wait(11.5f);
         Drag("Egg1", "Boiler");
         Drag("Egg2", "Boiler");
-        Assert.Equal(3, EggsIn("BoilerEggs"));
+        Assert.Equal(3, Eggs("BoilerEggs").Count);
         Drag("Egg3", "Boiler");
-        Assert.Equal(3, EggsIn("BoilerEggs"));
+        Assert.Equal(3, Eggs("BoilerEggs").Count);
         Assert.True(Find("Egg3").activeSelf);
 
         Tap("Boiler");
         Engine.Wait(6);
-        Assert.Equal(3, EggsIn("EggContainer"));
-        Assert.Equal(2, EggsIn("BoilerEggs"));
+        Assert.Equal(3, Eggs("EggContainer").Count);
+        Assert.Equal(2, Eggs("BoilerEggs").Count);
         for (int n = 1; n <= 2; n++) // each egg served makes room for one from the boiler
         {
-            Assert.True(Engine.Drag(EggInContainer(), Find("Customer" + n)));
+            Assert.True(Engine.Drag(Eggs("EggContainer")[0], Find("Customer" + n)));
             Engine.Wait(1);
-            Assert.Equal(3, EggsIn("EggContainer"));
-            Assert.Equal(2 - n, EggsIn("BoilerEggs"));
+            Assert.Equal(3, Eggs("EggContainer").Count);
+            Assert.Equal(2 - n, Eggs("BoilerEggs").Count);
         }
 
-        Engine.Wait(1);
         Drag("Egg3", "Boiler"); // the empty boiler takes three eggs again
         Engine.Wait(11.5f);
         Drag("Egg1", "Boiler");
         Drag("Egg2", "Boiler");
-        Assert.Equal(3, EggsIn("BoilerEggs"));
+        Assert.Equal(3, Eggs("BoilerEggs").Count);
     }
 }
