@@ -1,3 +1,4 @@
+using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -118,7 +119,7 @@ public class KitchenTests : GameTest
     public void ServedCustomerLeavesHappyAndTappedCoinsAddCoinsAndScoreAndBringTheNext()
     {
         StartLevel(8);
-        Engine.Wait(28);
+        Engine.Wait(20);
         int n = System.Array.FindIndex(Get<CustomerManager>("GameManager").customers, c => string.Join(",", c.itemNames) == "OM") + 1;
         Assert.True(n > 0, "no customer ordered an omelette alone");
         CookOmelette();
@@ -135,6 +136,18 @@ public class KitchenTests : GameTest
         Assert.InRange(PlayerPrefs.GetInt(GameConstants.totalScore), 3, 4);
         Assert.Equal("5", Get<Text>("CustomersEnteredText").text);
         Assert.True(Find("Character" + n).activeSelf);
+
+        StartLevel(1); // an order of one dish twice takes it twice
+        OrderData.instance.jsonObject = JsonMapper.ToObject("{\"Levels\":[{\"CustomerTime\":60,\"Items\":[\"OM\",\"OM\"]}]}");
+        Engine.Wait(8);
+        CookOmelette();
+        Drag("Bowl(Clone)", "Customer1");
+        Drag("Egg2", "Bowl");
+        Engine.Wait(1.5f);
+        Drag("Bowl", "Pan1");
+        Engine.Wait(7);
+        Drag("Bowl(Clone)", "Customer1");
+        Assert.False(Find("Order1Item1").activeSelf || Find("Order1Item2").activeSelf);
     }
 
     [Fact]

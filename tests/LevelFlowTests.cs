@@ -175,7 +175,7 @@ public class LevelFlowTests : GameTest
         StartLevel(1);
         GameManager game = Game;
         // served, target, total -> stars (0: failed)
-        int[][] cases = { new[] { 1, 2, 3, 0 }, new[] { 2, 2, 3, 1 }, new[] { 3, 2, 4, 2 }, new[] { 3, 2, 3, 3 }, new[] { 1, 1, 1, 3 } };
+        int[][] cases = { new[] { 1, 2, 3, 0 }, new[] { 2, 2, 3, 1 }, new[] { 3, 2, 4, 2 }, new[] { 3, 2, 3, 3 }, new[] { 1, 1, 1, 3 }, new[] { 3, 3, 3, 3 } };
         foreach (int[] c in cases)
         {
             game.serveCustomers = c[0];
@@ -281,6 +281,18 @@ public class LevelFlowTests : GameTest
         Assert.True(Active("TutorialHand"));
         Drag("Egg1", "Bowl");
         Assert.False(Active("TutorialHand"));
+        Engine.Wait(1.5f);
+        Drag("Bowl", "Pan1");
+        Engine.Wait(6);
+        Drag("Bowl(Clone)", "Customer1");
+        Engine.Wait(3);
+        Assert.True(Active("TutorialHand")); // on the first coins, clicking
+        Tap("Coins1");
+        Sprite hand = Get<Image>("TutorialHand").sprite;
+        Engine.Wait(0.4f);
+        Assert.Same(hand, Get<Image>("TutorialHand").sprite);
+        Engine.Wait(0.3f);
+        Assert.Same(hand, Get<Image>("TutorialHand").sprite);
 
         StartLevel(6);
         Engine.Wait(1);
@@ -304,7 +316,7 @@ public class LevelFlowTests : GameTest
         Engine.Wait(3);
         Assert.True(Active("Coins1Pile"));
         int coins = Coins;
-        Engine.Wait(6);
+        Engine.Wait(8);
         Assert.True(Active("Pirate1"));
         Assert.False(Active("Coins1Pile"));
         Assert.False(Engine.Tap(Find("Coins1")));

@@ -133,10 +133,12 @@ public class MenuTests : GameTest
         Menu();
         Engine.PressKey(KeyCode.Escape);
         Engine.Frame();
+        Engine.PressKey(KeyCode.Escape); // held down a second frame: still one press
+        Engine.Frame();
         Engine.Wait(0.5f);
         Assert.True(Active("ExitPanel"));
         Assert.Equal(Find("DialogueInPosition").transform.position, Find("ExitDialogue").transform.position);
-        Assert.Contains(log, l => l.StartsWith("[ads] interstitial ad shown"));
+        Assert.Single(log, l => l.StartsWith("[ads] interstitial ad shown"));
         Tap("PlayOnButton");
         Engine.Wait(0.5f);
         Assert.False(Active("ExitPanel"));

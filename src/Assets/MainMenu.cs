@@ -206,7 +206,7 @@ public class MainMenu : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             SoundManager.instance.buttonSound(1.0f);
             ConsoliGSSUtills.logScreen("Exit Ad Shown");

@@ -187,8 +187,8 @@ public class Pan : Stove
                 increaseFading = 1 - decreaseFading;
                 item.GetComponent<Image>().color = new Color(1, 1, 1, decreaseFading);
                 fadeImage.color = new Color(1, 1, 1, increaseFading);
-                yield return new WaitForSeconds(0.01f);
-                halfTime -= 0.01f;
+                yield return null;
+                halfTime -= Time.deltaTime;
             }
             while (halfTime > 0);
             halfTime = time / 2;

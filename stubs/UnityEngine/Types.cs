@@ -63,7 +63,7 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        public static bool GetKey(KeyCode key) { return Engine.keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return Engine.keys.Contains(key) && !Engine.keysBefore.Contains(key); }
     }
 
     public static class Debug

@@ -307,7 +307,7 @@ public class GameManager : MonoBehaviour {
 
       if(serveCustomers < targetCustomers) {
           stars = 0;
-      } else if(serveCustomers == targetCustomers && totalCustomersOfLevel != 1) {
+      } else if(serveCustomers == targetCustomers && totalCustomersOfLevel != 1 && serveCustomers != totalCustomersOfLevel) {
           stars = 1;
       } else if( serveCustomers >= targetCustomers && serveCustomers != totalCustomersOfLevel) {
           stars = 2;

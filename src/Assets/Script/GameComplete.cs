@@ -78,7 +78,7 @@ public class GameComplete : MonoBehaviour {
         SoundManager.instance.levelFailSound(1);
         levelText[1].text = "Level " + gameManager.levelNumber;
         customersText[1].text = gameManager.serveCustomers + "/" + gameManager.totalCustomersOfLevel;
-        PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, 0);
+        PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, PlayerPrefs.GetInt(GameConstants.levelStar + gameManager.levelNumber, 0));
         customersText[1].text = gameManager.serveCustomers + "/" + gameManager.totalCustomersOfLevel;
         levelFailDialogue.transform.parent.gameObject.SetActive(true);
         LeanTween.moveY(levelFailDialogue, (newPosition.transform.position.y), 0.3f).setOnComplete(() =>

@@ -48,11 +48,12 @@ public class SoundManager : MonoBehaviour
     }
 
     //sounds the callers wait for (soundSource.isPlaying) and stop (soundSource.Stop)
-    void playLongSound(AudioClip clip)
+    void playLongSound(AudioClip clip, float volume)
     {
         if (isSoundOn())
         {
             soundSource.clip = clip;
+            soundSource.volume = volume;
             soundSource.Play();
         }
     }
@@ -79,8 +80,8 @@ public class SoundManager : MonoBehaviour
     }
 
     //---------------Sounds---------------
-    public void boilingPanSound(float volume) { playLongSound(boilingPan); }
-    public void EggBoilingSound(float volume) { playLongSound(eggBoiling); }
+    public void boilingPanSound(float volume) { playLongSound(boilingPan, volume); }
+    public void EggBoilingSound(float volume) { playLongSound(eggBoiling, volume); }
     public void buttonSound(float volume) { playSound(button, volume); }
     public void popUpDialogueSound(float volume) { playSound(popUpDialogue, volume); }
     public void popDownDialogueSound(float volume) { playSound(popDownDialogue, volume); }

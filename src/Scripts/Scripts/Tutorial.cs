@@ -65,6 +65,7 @@ public class Tutorial : MonoBehaviour
     public void offTutorial()
     {
         LeanTween.cancel(hand);
+        LeanTween.cancel(dummy);
         hand.SetActive(false);
     }
 }

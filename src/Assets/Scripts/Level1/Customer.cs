@@ -157,7 +157,7 @@ public class Customer : MonoBehaviour
         SoundManager.instance.itemDropSound(1f);
         for (int i = 0; i < bigOrderBox.transform.childCount; i++)
         {
-            if (bigOrderBox.transform.GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
+            if (bigOrderBox.transform.GetChild(i).gameObject.activeSelf && bigOrderBox.transform.GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
             {
                 bigOrderBox.transform.GetChild(i).gameObject.SetActive(false);
                 isEatenSomeFood = true;
@@ -306,7 +306,7 @@ public class Customer : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             thinking[1].text = string.Empty;
             yield return new WaitForSeconds(0.1f);
-            time -= 0.4f;
+            time -= 1f;
             if (time <= 0)
             {
                 break;

@@ -96,9 +96,9 @@ public class Timer : MonoBehaviour
                 {
                     stopTime();
                     uiManager.subtractCoins(priceOfItem);
+                    isPurchsedPowerUp = true;
                 }
             }
-            isPurchsedPowerUp = true;
         }
         else if(okStatus == 2)
         {
