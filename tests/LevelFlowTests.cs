@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 18-25 in the kitchen: unlocking, clock and power-up, level end, pause, recipe book, tutorial, pirates, ad button.
+// The kitchen's level flow: unlocking, clock and power-up, level end, pause, recipe book, tutorial, pirates, ad button.
 public class LevelFlowTests : GameTest
 {
     static string Text(string name) { return Get<Text>(name).text; }

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-7 in the menu: start, settings, about-us and shop dialogs, exit dialog, level map, level select, shop.
+// The menu (scene 0) as a player uses it: start, settings, about-us and shop dialogs, exit dialog, level map, level select, shop.
 public class MenuTests : GameTest
 {
     static string Sprite(string name) { return Get<Image>(name).sprite.name; }
