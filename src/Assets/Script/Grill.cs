@@ -27,7 +27,7 @@ public class Grill : Stove
     }
     //-------------Place Item On Grill And Start Cooking-------
 
-    public void breakEggAndMakeAmlate(GameObject item)
+    public void placeItemOnGrill(GameObject item)
     {
         if (stoveManager.gameManager.levelNumber == 9)
         {

@@ -44,9 +44,9 @@ public class Level : MonoBehaviour {
             if(PlayerPrefs.GetInt(GameConstants.levelNumber + (levelNumber + 1), 0) != 1)
             {
                 glow.SetActive(true);
-                Animation _men = GetComponent<Animation>();
-                string anim_name = _men["Scale Animations"].name;
-                _men.Play(anim_name);
+                Animation levelAnimation = GetComponent<Animation>();
+                string animName = levelAnimation["Scale Animations"].name;
+                levelAnimation.Play(animName);
                 text.GetComponent<Text>().color = Color.white;
                 text.GetComponent<Outline>().effectColor = Color.black;
                 GetComponent<Image>().sprite = unlockLevelSprite;
@@ -55,9 +55,9 @@ public class Level : MonoBehaviour {
             else
             {
                 glow.SetActive(false);
-                Animation _men = GetComponent<Animation>();
-                string anim_name = _men["Tube Animation"].name;
-                _men.Play(anim_name);
+                Animation levelAnimation = GetComponent<Animation>();
+                string animName = levelAnimation["Tube Animation"].name;
+                levelAnimation.Play(animName);
                 text.GetComponent<Text>().color = Color.blue;
                 text.GetComponent<Outline>().effectColor = Color.white;
                 GetComponent<Image>().sprite = completeLevelSprite;

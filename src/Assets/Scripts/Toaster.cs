@@ -45,7 +45,7 @@ public class Toaster : Stove
 
 
     //place item on fir and cook it
-    public void breakEggAndMakeAmlate(GameObject item)
+    public void placeBreadInToaster(GameObject item)
     {
         isFree = false;
 

@@ -85,7 +85,7 @@ public class StoveManager : MonoBehaviour
                     GameObject clone = Instantiate(Item, Item.transform.position, Quaternion.identity);
                     Item.GetComponent<Bread>().isUsed = true;
                     Item.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
-                    toaters[i].breakEggAndMakeAmlate(clone);
+                    toaters[i].placeBreadInToaster(clone);
                     return;
                 }
             }
@@ -102,7 +102,7 @@ public class StoveManager : MonoBehaviour
                     GameObject clone = Instantiate(Item, Item.transform.position, Quaternion.identity);
                     Item.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
                     Item.GetComponent<GrillItems>().isUsed = true;
-                    grills[i].breakEggAndMakeAmlate(clone);
+                    grills[i].placeItemOnGrill(clone);
                     return;
                 }
             }
