@@ -68,8 +68,8 @@ public class Bread : MonoBehaviour,IPointerUpHandler ,IDragHandler,IPointerDownH
 
 		if (isMovalbe) {
 			Vector3 pointer = Input.mousePosition;
-			pointer.y = pointer.y+20;
-			pointer.z = pointer.z+100;
+			pointer.y = pointer.y+GameConstants.ItemPlacementYPositionWhenDragging;
+			pointer.z = pointer.z+GameConstants.ItemPlacementZPositionWhenDragging;
 			transform.position = camera.ScreenToWorldPoint (pointer);
 		}
 	}
@@ -84,7 +84,7 @@ public class Bread : MonoBehaviour,IPointerUpHandler ,IDragHandler,IPointerDownH
 	public void placeOnOriginalPosition () {
 
 		if (isMovalbe) {
-			LeanTween.move (gameObject, originalPosition.transform.position, 0.3f).setOnComplete (() => {
+			LeanTween.move (gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete (() => {
 				transform.localScale = Vector3.one;
 				transform.SetParent (oldParent.transform);
 				if (!isCooked && !isBurnt) {

@@ -64,8 +64,8 @@ public class Cake : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerUpHan
 		
 		if (isMovalbe && bitesRemaining<biteImages.Length) {
 			Vector3 pointer = Input.mousePosition;
-			pointer.y = pointer.y+20;
-			pointer.z = pointer.z+100;
+			pointer.y = pointer.y+GameConstants.ItemPlacementYPositionWhenDragging;
+			pointer.z = pointer.z+GameConstants.ItemPlacementZPositionWhenDragging;
 			transform.position = camera.ScreenToWorldPoint (pointer);
 		}
 	}
@@ -80,7 +80,7 @@ public class Cake : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerUpHan
 
 		if (isMovalbe) {
 			transform.GetComponent <Image> ().SetNativeSize ();
-			LeanTween.move (gameObject, originalPosition.transform.position, 0.3f).setOnComplete (() => {
+			LeanTween.move (gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete (() => {
 				if (!isServed) {
 					bitesRemaining--;
 					parent.GetComponent <Image> ().sprite = biteImages [bitesRemaining];

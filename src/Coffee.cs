@@ -41,7 +41,7 @@ public class Coffee : JuiceAndCoffee {
 
 	public override void placeItemOnOriginalPosition () {
 		
-		LeanTween.move (objectToDrag, basePosition.transform.position, 0.3f).setOnComplete (() => { 
+		LeanTween.move (objectToDrag, basePosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete (() => { 
 			objectToDrag.transform.SetParent (oldParent.transform);
 			objectToDrag.transform.SetSiblingIndex (0);
 			objectToDrag.transform.localScale = Vector3.one;

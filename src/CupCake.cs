@@ -55,8 +55,8 @@ public class CupCake : MonoBehaviour,IPointerUpHandler,IPointerDownHandler,IDrag
 
 		if (isMovalbe) {
 			Vector3 pointer = Input.mousePosition;
-			pointer.y = pointer.y + 20;
-			pointer.z = pointer.z + 100;
+			pointer.y = pointer.y + GameConstants.ItemPlacementYPositionWhenDragging;
+			pointer.z = pointer.z + GameConstants.ItemPlacementZPositionWhenDragging;
 			transform.position = camera.ScreenToWorldPoint (pointer);
 		}
 	}
@@ -70,7 +70,7 @@ public class CupCake : MonoBehaviour,IPointerUpHandler,IPointerDownHandler,IDrag
 
 	public void placeOnOriginalPosition () {
 
-		LeanTween.move (gameObject, originalPosition.transform.position, 0.3f).setOnComplete (() => { 
+		LeanTween.move (gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete (() => { 
 			cupCakeManager.checkIfcupCakeFinished ();
 			transform.SetParent (oldParent.transform);
 			transform.GetComponent <Image> ().sprite = dragEndImage;

@@ -114,8 +114,8 @@ public class Omllet : BakeryItems
         if (isMovalbe)
         {
             Vector3 mousePos = Input.mousePosition;
-            mousePos.y = mousePos.y + 20;
-            mousePos.z = mousePos.z + 100;
+            mousePos.y = mousePos.y + GameConstants.ItemPlacementYPositionWhenDragging;
+            mousePos.z = mousePos.z + GameConstants.ItemPlacementZPositionWhenDragging;
             transform.position = camera.ScreenToWorldPoint(mousePos);
         }
     }
@@ -130,7 +130,7 @@ public class Omllet : BakeryItems
     {
         if (isMovalbe)
         {
-            LeanTween.move(transform.gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() => {
+            LeanTween.move(transform.gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete(() => {
                 transform.localScale = Vector3.one;
                 if (isEmptyBowl)
                 {

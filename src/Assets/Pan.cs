@@ -165,7 +165,7 @@ public class Pan : Stove
         item.GetComponent<Image>().SetNativeSize();
         smoke.gameObject.SetActive(true);
         ParticleSystem.MainModule mm = smoke.main;
-        mm.startColor = new ParticleSystem.MinMaxGradient(new Color(1, 1, 1, 0.2f));
+        mm.startColor = new ParticleSystem.MinMaxGradient(new Color(1, 1, 1, GameConstants.smokeAlpha));
         smoke.transform.SetParent(item.transform);
         smoke.transform.localScale = Vector3.one;
     }
@@ -216,7 +216,7 @@ public class Pan : Stove
             SoundManager.instance.burntSound(1.0f);
             isItemBurnt = true;
             ParticleSystem.MainModule mm = smoke.main;
-            mm.startColor = new ParticleSystem.MinMaxGradient(new Color(0.1f, 0.1f, 0.1f, 0.2f));
+            mm.startColor = new ParticleSystem.MinMaxGradient(new Color(0.1f, 0.1f, 0.1f, GameConstants.smokeAlpha));
             if (item != null)
             {
                 item.GetComponent<Image>().sprite = burntForm;

@@ -264,7 +264,7 @@ public class GameManager : MonoBehaviour {
 
     serveCustomers ++;
     uiManager.addScore();
-    StartCoroutine(commonThingsOnGameComplete(2));
+    StartCoroutine(commonThingsOnGameComplete(GameConstants.timeForUpdateThings));
   }
 
   public void timesUpSendNextCustomer (int customerNumber) {

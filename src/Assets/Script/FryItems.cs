@@ -51,8 +51,8 @@ public class FryItems : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
         if (isMovalbe)
         {
             Vector3 currenttPos = Input.mousePosition;
-            currenttPos.y = currenttPos.y + 20;
-            currenttPos.z = currenttPos.z + 100;
+            currenttPos.y = currenttPos.y + GameConstants.ItemPlacementYPositionWhenDragging;
+            currenttPos.z = currenttPos.z + GameConstants.ItemPlacementZPositionWhenDragging;
             this.transform.position = camera.ScreenToWorldPoint(currenttPos);
         }
     }
@@ -69,7 +69,7 @@ public class FryItems : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     {
         if (isMovalbe)
         {
-            LeanTween.move(this.transform.gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() =>
+            LeanTween.move(this.transform.gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete(() =>
             {
                 transform.SetParent(oldParent.transform);
                 if (!isCooked && !isBurnt)

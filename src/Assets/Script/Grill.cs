@@ -54,7 +54,7 @@ public class Grill : Stove
         }
         smoke.gameObject.SetActive(true);
         ParticleSystem.MainModule pm = smoke.main;
-        pm.startColor = new Color(1, 1, 1, 0.2f);
+        pm.startColor = new Color(1, 1, 1, GameConstants.smokeAlpha);
         smoke.transform.SetParent(item.transform);
         smoke.transform.localScale = Vector3.one;
     }
@@ -116,7 +116,7 @@ public class Grill : Stove
         yield return new WaitForSeconds(wait);
         isItemBurnt = true; SoundManager.instance.burntSound(1);
         ParticleSystem.MainModule em = smoke.main;
-        em.startColor = new Color(0.1f, 0.1f, 0.1f, 0.2f);
+        em.startColor = new Color(0.1f, 0.1f, 0.1f, GameConstants.smokeAlpha);
         if (item != null)
         {
             item.GetComponent<Image>().sprite = burntForm;

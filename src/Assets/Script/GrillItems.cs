@@ -52,8 +52,8 @@ public class GrillItems : MonoBehaviour,IPointerDownHandler, IDragHandler, IPoin
         if (isMovalbe)
         {
             Vector3 currenttPos = Input.mousePosition;
-            currenttPos.y = currenttPos.y + 20;
-            currenttPos.z = currenttPos.z + 100;
+            currenttPos.y = currenttPos.y + GameConstants.ItemPlacementYPositionWhenDragging;
+            currenttPos.z = currenttPos.z + GameConstants.ItemPlacementZPositionWhenDragging;
             this.transform.position = camera.ScreenToWorldPoint(currenttPos);
         }
     }
@@ -70,7 +70,7 @@ public class GrillItems : MonoBehaviour,IPointerDownHandler, IDragHandler, IPoin
     {
         if (isMovalbe)
         {
-            LeanTween.move(this.transform.gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() =>
+            LeanTween.move(this.transform.gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete(() =>
             {
                 transform.localScale = Vector3.one;
                 transform.SetParent(oldParent.transform);

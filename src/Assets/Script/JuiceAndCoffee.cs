@@ -66,7 +66,7 @@ public class JuiceAndCoffee : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
         {
             Vector3 currenttPosition = Input.mousePosition;
             currenttPosition.y = currenttPosition.y + 30;
-            currenttPosition.z = currenttPosition.z + 100;
+            currenttPosition.z = currenttPosition.z + GameConstants.ItemPlacementZPositionWhenDragging;
             objectToDrag.transform.position = mainCamera.ScreenToWorldPoint(currenttPosition);
         }
     }

@@ -55,7 +55,7 @@ public class Juicer : JuiceAndCoffee
 
     public override void placeItemOnOriginalPosition()
     {
-        LeanTween.move(objectToDrag, basePosition.transform.position, 0.3f).setOnComplete(() =>
+        LeanTween.move(objectToDrag, basePosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete(() =>
         {
             objectToDrag.transform.SetParent(oldParent.transform);
             objectToDrag.transform.localScale = Vector3.one;

@@ -29,8 +29,8 @@ public class Egg : BakeryItems
         if (isMovalbe)
         {
             var touchPos = Input.mousePosition;
-            touchPos.y += 20;
-            touchPos.z += 100;
+            touchPos.y += GameConstants.ItemPlacementYPositionWhenDragging;
+            touchPos.z += GameConstants.ItemPlacementZPositionWhenDragging;
             transform.position = camera.ScreenToWorldPoint(touchPos);
         }
 
@@ -44,7 +44,7 @@ public class Egg : BakeryItems
     }
     public override void placeOnOriginalPosition()
     {
-        LeanTween.move(gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() =>
+        LeanTween.move(gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete(() =>
         {
            eggManager.checkIfEggsFinished();
             transform.SetParent(oldParent.transform);

@@ -42,8 +42,8 @@ public class Fruit : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerU
         if (isMovalbe)
         {
             var touchPos = Input.mousePosition;
-            touchPos.y += 20;
-            touchPos.z += 100;
+            touchPos.y += GameConstants.ItemPlacementYPositionWhenDragging;
+            touchPos.z += GameConstants.ItemPlacementZPositionWhenDragging;
             transform.position = camera.ScreenToWorldPoint(touchPos);
         }
 
@@ -59,7 +59,7 @@ public class Fruit : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerU
     {
         if (isMovalbe)
         {
-            LeanTween.move(gameObject, originalPosition.transform.position, 0.3f).setOnComplete(() => {
+            LeanTween.move(gameObject, originalPosition.transform.position, GameConstants.AnimationTimeOfObjectSlow).setOnComplete(() => {
                 gameObject.transform.localScale = Vector3.one;
                 transform.SetParent(oldParent.transform);
                 gameObject.transform.GetComponent<Image>().color = new Color(1, 1, 1, 0);
