@@ -51,7 +51,7 @@ public class Bread : MonoBehaviour,IPointerUpHandler ,IDragHandler,IPointerDownH
 	public void OnPointerDown (PointerEventData eventData) {
 
 		if (isMovalbe) {
-			SoundManager.instance.itemPickSound (1);
+			SoundManager.instance.itemPickSound (GameConstants.Volume);
 			if (stoveOccupied != null) {
 				stoveOccupied.GetComponent <Stove> ().doOffSmoke ();
 			}
@@ -92,7 +92,7 @@ public class Bread : MonoBehaviour,IPointerUpHandler ,IDragHandler,IPointerDownH
 					transform.GetComponent <Image> ().color = new Color (1, 1, 1, 0);
 				}
 				if (!isUsed) {
-					SoundManager.instance.wrongMoveSound (1);
+					SoundManager.instance.wrongMoveSound (GameConstants.Volume);
 				}
 				isUsed = false;
 				transform.SetSiblingIndex (siblingNumber);

@@ -51,7 +51,7 @@ public class Cake : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerUpHan
 		if (isMovalbe && bitesRemaining<biteImages.Length-1) {
 			bitesRemaining++;
 			parent.GetComponent <Image> ().sprite = biteImages [bitesRemaining];
-			SoundManager.instance.itemPickSound (1);
+			SoundManager.instance.itemPickSound (GameConstants.Volume);
 			size = transform.GetComponent <RectTransform> ().sizeDelta;
 			transform.GetComponent <Image> ().color = new Color (1, 1, 1, 1);
 			transform.GetComponent <Image> ().SetNativeSize ();
@@ -92,7 +92,7 @@ public class Cake : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerUpHan
 					StartCoroutine (runClockAnimation (10));
 				}
 				if (!isUsed) {
-					SoundManager.instance.wrongMoveSound (1);
+					SoundManager.instance.wrongMoveSound (GameConstants.Volume);
 				}
 				isUsed = false;
 				isServed = false;

@@ -18,7 +18,7 @@ public class Coffee : JuiceAndCoffee {
 		float timeOfFilling = time;
 		float ratioToIncrease = 0;
 		int randomNumber = 0;
-		SoundManager.instance.coffeePouringSound (1);
+		SoundManager.instance.coffeePouringSound (GameConstants.Volume);
 		while (true) {
 			ratioToIncrease = time / timeOfFilling;
 			float differenceFromOne = 1 - ratioToIncrease;
@@ -46,7 +46,7 @@ public class Coffee : JuiceAndCoffee {
 			objectToDrag.transform.SetSiblingIndex (0);
 			objectToDrag.transform.localScale = Vector3.one;
 			if (!isUsed) {
-				SoundManager.instance.wrongMoveSound (1);
+				SoundManager.instance.wrongMoveSound (GameConstants.Volume);
 			}
 			isUsed = false;
 			if (!objectToDrag.activeSelf) {

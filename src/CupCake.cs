@@ -44,7 +44,7 @@ public class CupCake : MonoBehaviour,IPointerUpHandler,IPointerDownHandler,IDrag
 	public void OnPointerDown (PointerEventData eventData) {
 
 		if (isMovalbe) {
-			SoundManager.instance.itemPickSound (1);
+			SoundManager.instance.itemPickSound (GameConstants.Volume);
 			transform.GetComponent <Image> ().sprite = dragImage;
 			transform.GetComponent <Image> ().preserveAspect = true;
 			transform.SetParent (newParent.transform);
@@ -77,7 +77,7 @@ public class CupCake : MonoBehaviour,IPointerUpHandler,IPointerDownHandler,IDrag
 			transform.GetComponent <Image> ().preserveAspect = false;
 			transform.SetSiblingIndex (siblingNumber);
 			if (!isUsed) {
-				SoundManager.instance.wrongMoveSound (1);
+				SoundManager.instance.wrongMoveSound (GameConstants.Volume);
 			}
 			isUsed = false;
 		});

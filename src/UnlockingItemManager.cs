@@ -39,7 +39,7 @@ public class UnlockingItemManager : MonoBehaviour {
 
 	public void popInDialogueOfUnlockItem (int priceOfItem) {
 
-		SoundManager.instance.popDownDialogueSound (1);
+		SoundManager.instance.popDownDialogueSound (GameConstants.Volume);
 		totalCoins = PlayerPrefs.GetInt (GameConstants.totalCoins, 0);
 		Debug.Log (totalCoins + " are total Coins from unlock item");
 		itemPrice = priceOfItem;
@@ -91,8 +91,8 @@ public class UnlockingItemManager : MonoBehaviour {
 	void popOutDialogue () {
 
 		Time.timeScale = 1;
-		SoundManager.instance.buttonSound (1);
-		SoundManager.instance.popUpDialogueSound (1);
+		SoundManager.instance.buttonSound (GameConstants.Volume);
+		SoundManager.instance.popUpDialogueSound (GameConstants.Volume);
 		LeanTween.moveY (unlockItemDialogue, unlockDialoguePositions [1].transform.position.y, 0.3f).setOnComplete (() => {
 			if (okStatus == 1) {
 				unlockItemDialogue.transform.parent.gameObject.SetActive (false);
@@ -143,8 +143,8 @@ public class UnlockingItemManager : MonoBehaviour {
 
 	public void clickOnCrossButtonOfShop () {
 
-		SoundManager.instance.buttonSound (1);
-		SoundManager.instance.popUpDialogueSound (1);
+		SoundManager.instance.buttonSound (GameConstants.Volume);
+		SoundManager.instance.popUpDialogueSound (GameConstants.Volume);
 		LeanTween.moveY (shopDialogue, unlockDialoguePositions [1].transform.position.y, 0.3f).setOnComplete (() => {
 			shopDialogue.transform.parent.gameObject.SetActive (false);
 		});

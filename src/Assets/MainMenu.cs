@@ -93,7 +93,7 @@ public class MainMenu : MonoBehaviour
     }
     public void clickOnPlayButton()
     {
-        SoundManager.instance.buttonSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         ConsoliGSSUtills.logScreen("Play Button Pressed");
         levelSelection.SetActive(true);
         transform.gameObject.SetActive(false);
@@ -105,11 +105,11 @@ public class MainMenu : MonoBehaviour
     }
     public void clickOnSettingsButton()
     {
-        SoundManager.instance.buttonSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         if (!toggleSettings)
         {
             toggleSettings = true;
-            SoundManager.instance.popUpDialogueSound(1.0f);
+            SoundManager.instance.popUpDialogueSound(GameConstants.Volume);
             for (int i = 0; i < settingsButtons.transform.childCount; i++)
             {
                 settingsButtons.transform.GetChild(i).gameObject.SetActive(true);
@@ -123,8 +123,8 @@ public class MainMenu : MonoBehaviour
     }
     void moveButtonsBack()
     {
-        SoundManager.instance.buttonSound(1.0f);
-        SoundManager.instance.popDownDialogueSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
+        SoundManager.instance.popDownDialogueSound(GameConstants.Volume);
         toggleSettings = false;
         for (int i = 0; i < settingsButtons.transform.childCount; i++)
         {
@@ -165,16 +165,16 @@ public class MainMenu : MonoBehaviour
     }
     public void clickOnAboutUsOrShop(GameObject dialogue)
     {
-        SoundManager.instance.buttonSound(1.0f);
-        SoundManager.instance.popDownDialogueSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
+        SoundManager.instance.popDownDialogueSound(GameConstants.Volume);
         dialogue.transform.parent.gameObject.SetActive(true);
         LeanTween.move(dialogue, dialoguePositions[0].transform.position, 0.3f);
         moveButtonsBack();
     }
     public void clickOnCrossOfDialogues(GameObject dialogue)
     {
-        SoundManager.instance.buttonSound(1.0f);
-        SoundManager.instance.popUpDialogueSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
+        SoundManager.instance.popUpDialogueSound(GameConstants.Volume);
         LeanTween.move(dialogue, dialoguePositions[1].transform.position, 0.3f).setOnComplete(() => {
             dialogue.transform.parent.gameObject.SetActive(false);
         });
@@ -182,7 +182,7 @@ public class MainMenu : MonoBehaviour
 
     public void clickOnLinkButtons(string link)
     {
-        SoundManager.instance.buttonSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         Application.OpenURL(link);
     }
 
@@ -196,7 +196,7 @@ public class MainMenu : MonoBehaviour
     {
         SoundManager.instance.changeTrack(SoundManager.instance.mainMenu[Random.Range(0, SoundManager.instance.mainMenu.Length)]);
         SoundManager.instance.soundSource.Stop();
-        SoundManager.instance.buttonSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         ConsoliGSSUtills.logScreen("Home Button pressed from level Selection");
         ConsoliGSSUtills.showAd(1);
         transform.gameObject.SetActive(true);
@@ -208,7 +208,7 @@ public class MainMenu : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            SoundManager.instance.buttonSound(1.0f);
+            SoundManager.instance.buttonSound(GameConstants.Volume);
             ConsoliGSSUtills.logScreen("Exit Ad Shown");
             exitDialogue.transform.parent.gameObject.SetActive(true);
             LeanTween.move(exitDialogue, dialoguePositions[0].transform.position, 0.3f);
@@ -218,14 +218,14 @@ public class MainMenu : MonoBehaviour
 
     public void clickOnPlayOn()
     {
-        SoundManager.instance.buttonSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         LeanTween.move(exitDialogue, dialoguePositions[1].transform.position, 0.3f).setOnComplete(() => {
             exitDialogue.transform.parent.gameObject.SetActive(false);
         });
     }
     public void clickOnQuitButton()
     {
-        SoundManager.instance.buttonSound(1.0f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         Application.Quit();
     }
 }

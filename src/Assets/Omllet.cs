@@ -98,8 +98,8 @@ public class Omllet : BakeryItems
     {
         if (isMovalbe)
         {
-            SoundManager.instance.itemPickSound(1.0f);
-            SoundManager.instance.itemPickSound(1.0f);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
             if (stoveOccupied != null)
                 stoveOccupied.GetComponent<Animation>().Stop();
             transform.GetComponent<Image>().sprite = dragImage;
@@ -144,7 +144,7 @@ public class Omllet : BakeryItems
                 transform.SetParent(oldParent.transform);
                 transform.SetSiblingIndex(siblingNumber);
                 if (!isUsed)
-                    SoundManager.instance.wrongMoveSound(1.0f);
+                    SoundManager.instance.wrongMoveSound(GameConstants.Volume);
                 isUsed = false;
 
             });

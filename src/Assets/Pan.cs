@@ -49,7 +49,7 @@ public class Pan : Stove
         item.GetComponent<BakeryItems>().oldParent = transform.gameObject;
         if (item.GetComponent<Egg>() != null)
         {
-            SoundManager.instance.crakcEggSound(1.0f);
+            SoundManager.instance.crakcEggSound(GameConstants.Volume);
             StartCoroutine(playStartAnimation(item, breakEggPositions, breakEggAnimation));
         }
         else if (item.GetComponent<Omllet>() != null)
@@ -68,7 +68,7 @@ public class Pan : Stove
     }
     public void itemHasBeenCooked(GameObject item)
     {
-        SoundManager.instance.cookSound(1.0f);
+        SoundManager.instance.cookSound(GameConstants.Volume);
         item.GetComponent<BakeryItems>().isCooked = true;
         item.GetComponent<BakeryItems>().isMovalbe = true;
         transform.GetComponent<Animation>().Play();
@@ -138,7 +138,7 @@ public class Pan : Stove
             yield return new WaitForSeconds(GameConstants.animationsTime);
             item.GetComponent<Image>().sprite = omelletEgg[0];
             item.GetComponent<Image>().SetNativeSize();
-            SoundManager.instance.fryingSound(1.0f);
+            SoundManager.instance.fryingSound(GameConstants.Volume);
             item.transform.position = fadeImage.transform.position;
             StartCoroutine(startCooking(GameConstants.cookingTimeOfSmallImages, item, omelletEgg));
         }
@@ -147,7 +147,7 @@ public class Pan : Stove
             yield return new WaitForSeconds(GameConstants.animationsTime);
             item.GetComponent<Image>().sprite = panCake[0];
             item.GetComponent<Image>().SetNativeSize();
-            SoundManager.instance.fryingSound(1.0f);
+            SoundManager.instance.fryingSound(GameConstants.Volume);
             item.transform.position = fadeImage.transform.position;
             StartCoroutine(startCooking(GameConstants.cookingTimeOfSmallImages, item, panCake));
         }
@@ -156,7 +156,7 @@ public class Pan : Stove
             yield return new WaitForSeconds(GameConstants.animationsTime);
             item.GetComponent<Image>().sprite = redBeans[0];
             item.GetComponent<Image>().SetNativeSize();
-            SoundManager.instance.fryingSound(1.0f);
+            SoundManager.instance.fryingSound(GameConstants.Volume);
             item.transform.position = fadeImage.transform.position;
             StartCoroutine(startCooking(GameConstants.cookingTimeOfSmallImages, item, redBeans));
         }
@@ -213,7 +213,7 @@ public class Pan : Stove
         yield return new WaitForSeconds(wait);
         if (stoveManager.gameManager.levelNumber > 4)
         {
-            SoundManager.instance.burntSound(1.0f);
+            SoundManager.instance.burntSound(GameConstants.Volume);
             isItemBurnt = true;
             ParticleSystem.MainModule mm = smoke.main;
             mm.startColor = new ParticleSystem.MinMaxGradient(new Color(0.1f, 0.1f, 0.1f, GameConstants.smokeAlpha));

@@ -388,7 +388,7 @@ public class GameManager : MonoBehaviour {
 
         ConsoliGSSUtills.logScreen ("Ad Button Clicked of Gameplay");
         ConsoliGSSUtills.showAd ((int)ConsoliGSSUtills.RewardType.Normal);
-        SoundManager.instance.buttonSound (1.0f);
+        SoundManager.instance.buttonSound (GameConstants.Volume);
     }
 
     public void subtractCoins (int coins) {
@@ -425,7 +425,7 @@ public class GameManager : MonoBehaviour {
     public void commonThingsOnRateDialogue (string text) {
       Time.timeScale = 1f;
       ConsoliGSSUtills.logScreen(text);
-      SoundManager.instance.buttonSound(1f);
+      SoundManager.instance.buttonSound(GameConstants.Volume);
       LeanTween.move(rateDialogue,rateDialoguePositions[1].transform.position,0.3f);
       commonThingsOnGameComplete();
     }

@@ -66,7 +66,7 @@ public class LevelManager : MonoBehaviour {
     }
 
     PlayerPrefs.SetFloat("PreviosValueOfScrollLevel",value);
-    SoundManager.instance.shipSound(1f);
+    SoundManager.instance.shipSound(GameConstants.Volume);
     Animation truckAnimation = truck.GetComponent<Animation>();
     string animName = truckAnimation[levelNumber.ToString()].name;
     truckAnimation.Play (animName);

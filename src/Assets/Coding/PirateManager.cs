@@ -31,7 +31,7 @@ public class PirateManager : MonoBehaviour {
         pirates[number].SetActive(true);
 
         if( coins.activeSelf) {
-            SoundManager.instance.pirateSound(1f);
+            SoundManager.instance.pirateSound(GameConstants.Volume);
             LeanTween.move(pirates[number],positions[number].transform.position,enterWait[number]);
             yield return new WaitForSeconds(enterWait[number]);   
             
@@ -49,7 +49,7 @@ public class PirateManager : MonoBehaviour {
                 pirates[number].GetComponent<Image>().sprite = simpleBody[randomPirate];
             }          
 
-            SoundManager.instance.pirateSound(1f);
+            SoundManager.instance.pirateSound(GameConstants.Volume);
             LeanTween.move(pirates[number],startEndPositions[1].transform.position,leaveWait[number]);
             yield return new WaitForSeconds(leaveWait[number]);
             pirates[number].SetActive(false);

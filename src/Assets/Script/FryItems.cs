@@ -37,7 +37,7 @@ public class FryItems : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
     {
         if (isMovalbe)
         {
-            SoundManager.instance.itemPickSound(1);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
             transform.GetComponent<Animation>().Stop();
             transform.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             transform.GetComponent<Image>().sprite = dragImage;
@@ -79,7 +79,7 @@ public class FryItems : MonoBehaviour, IPointerDownHandler, IDragHandler, IPoint
                 transform.SetSiblingIndex(siblingNumber);
                 if (!isUsed)
                 {
-                    SoundManager.instance.wrongMoveSound(1);
+                    SoundManager.instance.wrongMoveSound(GameConstants.Volume);
                 }
                 isUsed = false;
             });

@@ -47,7 +47,7 @@ public class GameComplete : MonoBehaviour {
     public void levelCompleted(int stars)
     {
         SoundManager.instance.stopMusic();
-        SoundManager.instance.levelCompleteSound(1);
+        SoundManager.instance.levelCompleteSound(GameConstants.Volume);
         levelText[0].text = "Level " + gameManager.levelNumber;
         customersText[0].text = gameManager.serveCustomers + "/" + gameManager.totalCustomersOfLevel;
         PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, stars);
@@ -75,7 +75,7 @@ public class GameComplete : MonoBehaviour {
     public void levelFailed()
     {
         SoundManager.instance.stopMusic();
-        SoundManager.instance.levelFailSound(1);
+        SoundManager.instance.levelFailSound(GameConstants.Volume);
         levelText[1].text = "Level " + gameManager.levelNumber;
         customersText[1].text = gameManager.serveCustomers + "/" + gameManager.totalCustomersOfLevel;
         PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, PlayerPrefs.GetInt(GameConstants.levelStar + gameManager.levelNumber, 0));
@@ -226,7 +226,7 @@ public class GameComplete : MonoBehaviour {
     public void clickOnWatch()
     {
         GameConstants.checkForWatchVideo = "GameComplete";
-        SoundManager.instance.buttonSound(1);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         ConsoliGSSUtills.showRewardedVideo();
     }
 
@@ -234,14 +234,14 @@ public class GameComplete : MonoBehaviour {
 
     public void calickOnSkipLevelWatchVedio()
     {
-        SoundManager.instance.buttonSound(1);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         isLevelFailed = 1;
     }
     //----------Common Thing of UI------
     public void commonThings(string text)
     {
         Time.timeScale = 1;
-        SoundManager.instance.buttonSound(1);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
     }
 
     //------------Gvie Rewards on Video watched--
@@ -259,7 +259,7 @@ public class GameComplete : MonoBehaviour {
                 totalCoinsText[0].text = totalCoins + "";
                 totalCoinsText[1].text = totalCoins + "";
 
-                SoundManager.instance.coinsCountSound(1);
+                SoundManager.instance.coinsCountSound(GameConstants.Volume);
                 Debug.Log(totalCoins + " are total coins");
                 PlayerPrefs.SetInt(GameConstants.totalCoins, totalCoins);
             }

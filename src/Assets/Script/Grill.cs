@@ -88,7 +88,7 @@ public class Grill : Stove
         fadeImage.SetNativeSize();
         float increaseFading = 0;
         float decreaseFading = 0;
-        SoundManager.instance.grillSound(1);
+        SoundManager.instance.grillSound(GameConstants.Volume);
         while (true)
         {
             decreaseFading = time / constantTime;
@@ -107,14 +107,14 @@ public class Grill : Stove
         fadeImage.color = new Color(1, 1, 1, 0);
         item.GetComponent<Image>().color = new Color(1, 1, 1, 1);
         itemHasBeenCooked(item);
-        SoundManager.instance.cookSound(1);
+        SoundManager.instance.cookSound(GameConstants.Volume);
     }
     //---------------Burn Item-----------------
     IEnumerator burnItem(float wait, GameObject item, Sprite burntForm)
     {
         isItemBurnt = false;
         yield return new WaitForSeconds(wait);
-        isItemBurnt = true; SoundManager.instance.burntSound(1);
+        isItemBurnt = true; SoundManager.instance.burntSound(GameConstants.Volume);
         ParticleSystem.MainModule em = smoke.main;
         em.startColor = new Color(0.1f, 0.1f, 0.1f, GameConstants.smokeAlpha);
         if (item != null)

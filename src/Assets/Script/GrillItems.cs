@@ -37,7 +37,7 @@ public class GrillItems : MonoBehaviour,IPointerDownHandler, IDragHandler, IPoin
     {
         if (isMovalbe)
         {
-            SoundManager.instance.itemPickSound(1);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
             transform.GetComponent<Animation>().Stop();
             transform.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             transform.GetComponent<Image>().sprite = dragImage;
@@ -81,7 +81,7 @@ public class GrillItems : MonoBehaviour,IPointerDownHandler, IDragHandler, IPoin
                 
                 if (!isUsed)
                 {
-                    SoundManager.instance.wrongMoveSound(1);
+                    SoundManager.instance.wrongMoveSound(GameConstants.Volume);
                 }
                 isUsed = false;
                 transform.SetSiblingIndex(siblingNumber);

@@ -47,7 +47,7 @@ public class JuiceAndCoffee : MonoBehaviour,IPointerDownHandler,IPointerUpHandle
     {
         if (isMoveAble)
         {
-            SoundManager.instance.itemPickSound(1);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
             objectToDrag.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
             objectToDrag.transform.SetParent(parent.transform);
         }

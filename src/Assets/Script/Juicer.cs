@@ -29,7 +29,7 @@ public class Juicer : JuiceAndCoffee
         yield return new WaitForSeconds(0.5f);
         float timeOfFilling = time;
         float ratioToIncrease = 0;
-        SoundManager.instance.coffeePouringSound(1);
+        SoundManager.instance.coffeePouringSound(GameConstants.Volume);
         int randomNumber = 0;
         while (true)
         {
@@ -61,7 +61,7 @@ public class Juicer : JuiceAndCoffee
             objectToDrag.transform.localScale = Vector3.one;
             if (!isUsed)
             {
-                SoundManager.instance.wrongMoveSound(1);
+                SoundManager.instance.wrongMoveSound(GameConstants.Volume);
             }
             isUsed = false;
             if (!objectToDrag.activeSelf)

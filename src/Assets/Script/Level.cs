@@ -79,7 +79,7 @@ public class Level : MonoBehaviour {
 	public void selectLevel()
     {
         ConsoliGSSUtills.hideBanner();
-        SoundManager.instance.buttonSound(1);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         PlayerPrefs.SetInt(GameConstants.selectedLevelNumber, levelNumber - 1);
         PlayerPrefs.SetInt(GameConstants.selectedLevelTime, levelTime);
         PlayerPrefs.SetInt(GameConstants.selectedLevelTargetCustomers, targetCustomers);

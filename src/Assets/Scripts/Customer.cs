@@ -97,7 +97,7 @@ public class Customer : MonoBehaviour
         character.gameObject.SetActive(true);
         emoji.transform.position = emojiPositions[0].transform.position;
         character.sprite = expresrrions[0];
-        SoundManager.instance.customerInSound(1f);
+        SoundManager.instance.customerInSound(GameConstants.Volume);
         patiencBar.transform.GetChild(0).GetComponent<Image>().fillAmount = 1;
 
         character.GetComponent<Image>().sprite = expresrrions[expressionState];
@@ -154,7 +154,7 @@ public class Customer : MonoBehaviour
     public void itemRecieved(string itemName)
     {
         Tutorial.instance.offTutorial();
-        SoundManager.instance.itemDropSound(1f);
+        SoundManager.instance.itemDropSound(GameConstants.Volume);
         for (int i = 0; i < bigOrderBox.transform.childCount; i++)
         {
             if (bigOrderBox.transform.GetChild(i).gameObject.activeSelf && bigOrderBox.transform.GetChild(i).GetComponent<OrderItem>().name.Equals(itemName))
@@ -224,7 +224,7 @@ public class Customer : MonoBehaviour
             }
             coins.GetComponent<CoinsAnimation>().giveCoins();
         }
-        SoundManager.instance.customerOutSound(1f);
+        SoundManager.instance.customerOutSound(GameConstants.Volume);
 
         LeanTween.move(character.gameObject, customersPositions[2].transform.position, timeToLeave).setOnComplete(() =>
         {

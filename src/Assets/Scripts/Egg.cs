@@ -14,7 +14,7 @@ public class Egg : BakeryItems
     {
         if (isMovalbe)
         {
-            SoundManager.instance.itemPickSound(1f);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
             if (stoveOccupied != null && !isBoiledEgg)
             {
                 stoveOccupied.GetComponent<Animation>().Stop();
@@ -53,7 +53,7 @@ public class Egg : BakeryItems
             transform.SetSiblingIndex(siblingNumber);
             if (!isUsed)
            {
-               SoundManager.instance.wrongMoveSound(1f);
+               SoundManager.instance.wrongMoveSound(GameConstants.Volume);
             }
             isUsed = false;
         });

@@ -63,7 +63,7 @@ public class EggBoiler : Stove, IPointerClickHandler
         Tutorial.instance.offTutorial();
         PlayerPrefs.SetInt(GameConstants.level2Turial + 1, 1);
 
-        SoundManager.instance.itemPlacementSound(1f);
+        SoundManager.instance.itemPlacementSound(GameConstants.Volume);
         isTriggerWithOtherItem = false;
         item.GetComponent<BoxCollider2D>().enabled = false;
         item.GetComponent<BakeryItems>().stoveOccupied = gameObject;
@@ -111,7 +111,7 @@ public class EggBoiler : Stove, IPointerClickHandler
     }
     IEnumerator placeEggsIfPlaceFreeInContainer()
     {
-        SoundManager.instance.cookSound(1f);
+        SoundManager.instance.cookSound(GameConstants.Volume);
         int containerPlaceNumber = 0;
         var childCount =parentForEggs.childCount;
         for (int i = 0; i < childCount; i++)

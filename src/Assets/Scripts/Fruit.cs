@@ -29,7 +29,7 @@ public class Fruit : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerU
     {
         if (isMovalbe)
         {
-            SoundManager.instance.itemPickSound(1f);
+            SoundManager.instance.itemPickSound(GameConstants.Volume);
             gameObject.transform.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             gameObject.transform.GetComponent<Image>().sprite = dragImage;
             gameObject.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
@@ -66,7 +66,7 @@ public class Fruit : MonoBehaviour, IPointerDownHandler, IDragHandler, IPointerU
                 transform.SetSiblingIndex(siblingNumber);
                 if (!isUsed)
                 {
-                    SoundManager.instance.wrongMoveSound(1f);
+                    SoundManager.instance.wrongMoveSound(GameConstants.Volume);
                 }
                 isUsed = false;
             });

@@ -28,7 +28,7 @@ public class UnlokingItem : MonoBehaviour
             commonThings();
 
             particles.SetActive(false);
-            SoundManager.instance.itemUnlockSound(1);
+            SoundManager.instance.itemUnlockSound(GameConstants.Volume);
             PlayerPrefs.SetInt(transform.name + "ItemUnlocked",1);
             particles.transform.position = objectToUnlock.transform.position;
             LeanTween.scale(objectToUnlock, new Vector3(1.2f, 1.2f, 1.2f), 0.3f).setOnComplete(() =>
@@ -44,7 +44,7 @@ public class UnlokingItem : MonoBehaviour
         if (PlayerPrefs.GetInt(transform.name + "ItemAvailabletoUnlock", 0) == 1 || isAlreadyAvaliable)
         {
             Tutorial.instance.offTutorial();
-            SoundManager.instance.buttonSound(1);
+            SoundManager.instance.buttonSound(GameConstants.Volume);
             unlockingItemManager.selectedItemName = transform.gameObject;
             unlockingItemManager.popInDialogueOfUnlockItem(itemOfPrice);
         }

@@ -83,7 +83,7 @@ public class UiManager : MonoBehaviour
         totalCustomerText.text = gameManager.totalCustomersOfLevel.ToString();
         targetCustomerText.text = gameManager.targetCustomers.ToString();
         totalTimeText.text = gameManager.totalLevelTime + " Seconds";
-        SoundManager.instance.popDownDialogueSound(1f);
+        SoundManager.instance.popDownDialogueSound(GameConstants.Volume);
         targetScreen.transform.parent.gameObject.SetActive(true);
         LeanTween.moveY(targetScreen, targetScreenPositions[0].transform.position.y, 0.3f).setOnComplete(() =>
         {
@@ -96,8 +96,8 @@ public class UiManager : MonoBehaviour
     {
         Time.timeScale = 1;
 
-        SoundManager.instance.buttonSound(1f);
-        SoundManager.instance.popUpDialogueSound(1f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
+        SoundManager.instance.popUpDialogueSound(GameConstants.Volume);
         LeanTween.moveY(targetScreen, targetScreenPositions[1].transform.position.y, 0.3f).setOnComplete(() =>
         {
             // after moving done do these function

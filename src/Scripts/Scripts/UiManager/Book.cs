@@ -22,8 +22,8 @@ public class Book : MonoBehaviour
         {
             PlayerPrefs.SetInt("isBookOpenToturialRun", 1);
         }
-        SoundManager.instance.buttonSound(1f);
-        SoundManager.instance.popUpDialogueSound(1f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
+        SoundManager.instance.popUpDialogueSound(GameConstants.Volume);
         RecipyDialogue.transform.parent.gameObject.SetActive(true);
         LeanTween.moveY(RecipyDialogue, positions[0].transform.position.y, 0.3f).setOnComplete(() => 
                                                                                                {
@@ -38,8 +38,8 @@ public class Book : MonoBehaviour
         {
             PlayerPrefs.SetInt("isCoinsPickToturialRun", 1);
         }
-        SoundManager.instance.buttonSound(1f);
-        SoundManager.instance.popUpDialogueSound(1f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
+        SoundManager.instance.popUpDialogueSound(GameConstants.Volume);
         LeanTween.moveY(RecipyDialogue, positions[1].transform.position.y, 0.3f).setOnComplete(() => {
                                                                                                RecipyDialogue.transform.parent.gameObject.SetActive(false);
                                                                                                });

@@ -27,7 +27,7 @@ public class Coins : MonoBehaviour
 
     public void subtractCoins(int coins)
     {
-        SoundManager.instance.coinsSubtractSound(1f);
+        SoundManager.instance.coinsSubtractSound(GameConstants.Volume);
         totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
         if (earnedCoins >= 10)
         {

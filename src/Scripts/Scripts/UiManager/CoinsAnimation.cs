@@ -26,7 +26,7 @@ public class CoinsAnimation : MonoBehaviour, IPointerClickHandler
 
     public void giveCoins()
     {
-        SoundManager.instance.coinsThroughSound(1f);
+        SoundManager.instance.coinsThroughSound(GameConstants.Volume);
         coins.SetActive(true);
         gameObject.SetActive(true);
         coinAnimation.Play();
@@ -54,7 +54,7 @@ public class CoinsAnimation : MonoBehaviour, IPointerClickHandler
         coins.SetActive(false);
         coinsParticles.gameObject.SetActive(true);
         coinsAnimationManager.updateUI();
-        SoundManager.instance.coinsAddSound(1f);
+        SoundManager.instance.coinsAddSound(GameConstants.Volume);
         LeanTween.scale(gameObject, Vector3.one, waitTime).setOnComplete(()=> 
                                                                         {
                                                                             coinsAnimationManager.customerServedSendNextIfAvailable(customerNumber);

@@ -114,7 +114,7 @@ public class PauseScript : MonoBehaviour
     public void commonThings(string text)
     {
         Time.timeScale = 1;
-        SoundManager.instance.buttonSound(1f);
+        SoundManager.instance.buttonSound(GameConstants.Volume);
         ConsoliGSSUtills.logScreen(text);
     }
 }

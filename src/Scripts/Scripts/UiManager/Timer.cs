@@ -66,7 +66,7 @@ public class Timer : MonoBehaviour
 
     public void popInDialogueOfUnlockItem(int priceOfItem)
     {
-        SoundManager.instance.popDownDialogueSound(1f);
+        SoundManager.instance.popDownDialogueSound(GameConstants.Volume);
         int totalCoins = PlayerPrefs.GetInt(GameConstants.totalCoins, 0);
         if(priceOfItem <= totalCoins)
         {
