@@ -99,7 +99,7 @@ public class Cake : MonoBehaviour,IPointerDownHandler,IDragHandler,IPointerUpHan
 				transform.localScale = Vector3.one;
 				transform.SetParent (oldParent.transform);
 				transform.GetComponent <Image> ().color = new Color (1, 1, 1, 0);
-				transform.GetComponent <RectTransform> ().sizeDelta = new Vector2 (size.x, size.y);
+				transform.GetComponent <RectTransform> ().sizeDelta = size;
 			});
 		}
 	}

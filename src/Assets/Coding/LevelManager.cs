@@ -38,7 +38,7 @@ public class LevelManager : MonoBehaviour {
         truck.GetComponent<Image>().sprite = ship[1];
       }
 
-      truck.transform.position = new Vector3 ( animationPositionsOfTruck[number-1].transform.position.x, animationPositionsOfTruck[number-1].transform.position.y, animationPositionsOfTruck[number-1].transform.position.z);
+      truck.transform.position = animationPositionsOfTruck[number-1].transform.position;
       truck.transform.rotation = animationPositionsOfTruck[number-1].transform.rotation;
 
       previosValueOfScroll = PlayerPrefs.GetFloat ("PreviosValueOfScrollLevel",0.0f);

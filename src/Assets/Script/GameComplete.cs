@@ -53,7 +53,7 @@ public class GameComplete : MonoBehaviour {
         PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, stars);
         customersText[0].text = gameManager.serveCustomers + "/"+gameManager.totalCustomersOfLevel;
         levelCompleteDialogue.transform.parent.gameObject.SetActive(true);
-        LeanTween.moveY(levelCompleteDialogue, (newPosition.transform.position.y), 0.3f).setOnComplete(() =>
+        LeanTween.moveY(levelCompleteDialogue, newPosition.transform.position.y, 0.3f).setOnComplete(() =>
         {
             for (int i = 0; i < stars; i++)
             {
@@ -81,7 +81,7 @@ public class GameComplete : MonoBehaviour {
         PlayerPrefs.SetInt(GameConstants.levelStar + gameManager.levelNumber, PlayerPrefs.GetInt(GameConstants.levelStar + gameManager.levelNumber, 0));
         customersText[1].text = gameManager.serveCustomers + "/" + gameManager.totalCustomersOfLevel;
         levelFailDialogue.transform.parent.gameObject.SetActive(true);
-        LeanTween.moveY(levelFailDialogue, (newPosition.transform.position.y), 0.3f).setOnComplete(() =>
+        LeanTween.moveY(levelFailDialogue, newPosition.transform.position.y, 0.3f).setOnComplete(() =>
         {
             StartCoroutine(countTotalCoins());
             StartCoroutine(countTotalScore());

@@ -44,7 +44,7 @@ public class Juicer : JuiceAndCoffee
             
             if (time <= 0)
             {
-                break;;
+                break;
             }
         }
         isMoveAble = true;

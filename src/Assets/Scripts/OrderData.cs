@@ -13,7 +13,7 @@ public class OrderData : MonoBehaviour
     {
         TextAsset LevelsData = (TextAsset)Resources.Load("GameData");
 
-        jsonString = LevelsData.text.ToString();
+        jsonString = LevelsData.text;
         jsonObject = JsonMapper.ToObject(jsonString);
     }
 

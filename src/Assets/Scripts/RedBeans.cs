@@ -27,7 +27,7 @@ public class RedBeans : BakeryItems
             transform.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             transform.GetComponent<Image>().sprite = dragImage;
             transform.GetComponent<Image>().SetNativeSize();
-            transform.localScale = new Vector3((1.5f), (1.5f), (1.5f));
+            transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
             transform.SetParent(newParent.transform);
         }
     }

@@ -95,7 +95,7 @@ public class Toaster : Stove
             item.GetComponent<Bread>().siblingNumber = item.transform.parent.childCount - 1;
             item.transform.SetSiblingIndex(item.GetComponent<Bread>().siblingNumber);
             itemHasBeenCooked(item);
-        }); ;
+        });
     }
     
     //If item not removed after sometime burnout coruitine starts and burn the item

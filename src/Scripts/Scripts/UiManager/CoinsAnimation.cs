@@ -31,9 +31,9 @@ public class CoinsAnimation : MonoBehaviour, IPointerClickHandler
         gameObject.SetActive(true);
         coinAnimation.Play();
         isClicked = false;
-        if (PlayerPrefs.GetInt(GameConstants.level1Turial + 4.ToString(), 0) == 0)
+        if (PlayerPrefs.GetInt(GameConstants.level1Turial + 4, 0) == 0)
         {
-            PlayerPrefs.SetInt(GameConstants.level1Turial + 4.ToString(), 1);
+            PlayerPrefs.SetInt(GameConstants.level1Turial + 4, 1);
             Tutorial.instance.MoveHandOnPositionAndClick(gameObject);
         }
         StartCoroutine(coinsThroughSendPirates());
